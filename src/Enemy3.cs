@@ -44,10 +44,9 @@ public class Enemy3 : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D coll) {
         if (coll.gameObject.tag == "cannonball") {
             gameScript.Score += point;
-            // Together with the later line, a kill takes 40 ticks off the next Enemy3 spawn.
+            // A direct kill takes 10 ticks off the next Enemy3 spawn.
             gameScript.spawnTimeE3 -= 10;
             cannonball.combo ++;
-            gameScript.spawnTimeE3 -= 30;
             soundPlayer.enemy3Play = true;
             Debug.Log("cannon hit enemy3");
             Destroy(gameObject);

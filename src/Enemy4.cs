@@ -45,13 +45,13 @@ public class Enemy4 : MonoBehaviour {
         {
             gameScript.Health -= attack; //minus attack amount from health 
             soundPlayer.hitCastle = true;
-            Debug.Log("Enemy1 hit castle");
+            Debug.Log("Enemy4 hit castle");
             Destroy(gameObject);
         }
 
         if (coll.gameObject.tag == "MegaCannonball") {
             gameScript.Score += point;
-            soundPlayer.enemy1Play = true;
+            soundPlayer.enemy4Play = true;
             Debug.Log("cannon hit enemy4");
             Destroy(gameObject);
         }

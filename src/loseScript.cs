@@ -20,9 +20,8 @@ public class loseScript : MonoBehaviour {
         gameScript.MaxHealth = resetHealth;
         gameScript.spawnTimeE1 = 100;
         gameScript.spawnTimeE2 = 100;
-        // These values differ from the ones set at startup.
-        gameScript.spawnTimeE3 = 150;
-        gameScript.spawnTimeE4 = 200;
+        gameScript.spawnTimeE3 = 125;
+        gameScript.spawnTimeE4 = 150;
         gameScript.Score = resetScore;
         gameScript.currLevel = resetLevel;
         gameScript.MegaBought = false;

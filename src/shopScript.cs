@@ -37,8 +37,7 @@ public class shopScript : MonoBehaviour {
         if (gameScript.tripleShotButton == check) {
 			TSImg.transform.position=new Vector3(-0.176f,1.922f, TSImg.transform.position.z); //triple shot Image position
 
-            // The label says 3000, but the check and the charge are 1000.
-            if (GUI.Button(new Rect(820, 105, 105, 30), "3000") && gameScript.Score >= 1000) {
+            if (GUI.Button(new Rect(820, 105, 105, 30), "1000") && gameScript.Score >= 1000) {
                 gameScript.Score -= 1000;
                 launcher2.tripleShot = true;
                 purchase.Play();
@@ -50,8 +49,7 @@ public class shopScript : MonoBehaviour {
             Destroy(TSImg);
         }
         if (gameScript.MegaBought == false) {
-		    // The label says 1500, but the charge is 750.
-		    if(GUI.Button(new Rect(820, 190, 105, 30), "1500") && gameScript.Score >= 750) {
+		    if(GUI.Button(new Rect(820, 190, 105, 30), "750") && gameScript.Score >= 750) {
                 gameScript.MegaBought = true;
                 remove3 = true;
                 purchase.Play();
@@ -61,9 +59,8 @@ public class shopScript : MonoBehaviour {
         if (remove3 == check) {
             Destroy(MegaC);
         }
-        // The label shows twice what is charged; each purchase adds 5 max health and raises the
-        // next cost.
-        if (GUI.Button(new Rect(820, 275, 105, 30), "Max Health +\n" + (2000 * MaxCost)) && gameScript.Score >= 1000 * MaxCost) {
+        // Each purchase adds 5 max health and raises the next cost.
+        if (GUI.Button(new Rect(820, 275, 105, 30), "Max Health +\n" + (1000 * MaxCost)) && gameScript.Score >= 1000 * MaxCost) {
             gameScript.Score -= 1000 * MaxCost;
             healed.Play();
             gameScript.HealthUpg = true;
