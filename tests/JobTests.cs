@@ -286,6 +286,7 @@ public class JobTests {
         Assert.Equal(new[] { "purchase", "purchase", "purchase", "healed", "healed", "healed" }, Engine.Played);
 
         Click(1076, 87);
+        Assert.Equal("CLICK", Engine.Played.Last());
         Frames(57);
         Assert.Equal("shop", Engine.Scene);
         Frames(2);

@@ -126,13 +126,13 @@ namespace UnityEngine {
             }
         }
 
-        public static void Send(GameObject target, string message, params object[] args) {
+        internal static void Send(GameObject target, string message, params object[] args) {
             foreach (var s in target.components.OfType<MonoBehaviour>().ToList()) {
                 Invoke(s, message, args);
             }
         }
 
-        internal static GameObject Copy(GameObject original, Vector3? position = null) {
+        internal static GameObject Copy(GameObject original, Vector3? position = null, Quaternion? rotation = null) {
             var copy = new GameObject(original.name) { tag = original.tag };
             copy.components.Clear();
             var map = new Dictionary<Object, Object> { [original] = copy };
@@ -154,6 +154,9 @@ namespace UnityEngine {
             }
             if (position is Vector3 p) {
                 copy.transform.position = p;
+            }
+            if (rotation is Quaternion q) {
+                copy.transform.rotation = q;
             }
             Enter(copy);
             Send(copy, "Awake");

@@ -8,11 +8,7 @@ namespace UnityEngine {
 
         public static Object Instantiate(Object original) => Engine.Copy((GameObject)original);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-            var copy = Engine.Copy((GameObject)original, position);
-            copy.transform.rotation = rotation;
-            return copy;
-        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Copy((GameObject)original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
     }
