@@ -9,7 +9,7 @@ public class CloudScript : MonoBehaviour {
 
         // Clouds always spawn at x 13, off the right edge, at a random height and then drift left.
         transform.position = new Vector3(13, Random.Range(0.9f, 2.5f), transform.position.z);
-        transform.localScale = new Vector3(Random.Range(1,2), Random.Range(1,3), transform.localScale.z);
+        transform.localScale = new Vector3(Random.Range(1,3), Random.Range(1,3), transform.localScale.z);
         // Speed is per frame, not per second, so drift speed depends on frame rate.
         speed = Random.Range(0.010f, 0.025f);
     }

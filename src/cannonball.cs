@@ -8,9 +8,9 @@ public class cannonball : MonoBehaviour {
     /// </summary>
     public static int combo; //combo counter for destroying multiple enemies at once
     /// <summary>
-    /// Read when the instance is created, so this copies whatever the combo is at that moment.
+    /// The value the combo goes back to once a ball has landed or left the screen.
     /// </summary>
-    public int comboReset = combo; //store combo value for reset
+    public int comboReset = 0; //combo value to reset to
     public GameObject CB;
 
     // Use this for initialization
@@ -20,14 +20,16 @@ public class cannonball : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Balls past 5.88 on either side are off screen and are removed.
+        // Balls past 5.88 on either side are off screen and are removed, and their kills with them.
         if (transform.position.x >= 5.88f)
         {
+            combo = comboReset;
             Destroy(CB);
         }
 
         if (transform.position.x <= -5.88f)
         {
+            combo = comboReset;
             Destroy(CB);
         }
     }

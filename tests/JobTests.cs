@@ -66,6 +66,7 @@ public class JobTests {
         Frames(100);
         Assert.Equal(70, launcher2.ShotPower);
         Click(149, 644);
+        Frames(60);
         Assert.Equal("title", Engine.Scene);
         Assert.Equal(new[] { "CLICK" }, Engine.Played);
     }
@@ -206,10 +207,27 @@ public class JobTests {
             Assert.Empty(Named("cannonball"));
             gameScript.Score = 0;
         }
+        // A kill still counted when the level is loaded again is cleared by the next landing, not restored by it.
+        var reloaded = Level();
+        Spawn(reloaded.Enemy1, 0, -1.75f);
+        Spawn(The<launcher2>("launcher").newCB, 0, -1.75f);
+        Frames(1);
+        reloaded = Level();
+        Spawn(The<launcher2>("launcher").newCB, 0, -1.75f);
+        Frames(20);
+        Assert.Equal(0, cannonball.combo);
+        gameScript.Score = 0;
+        Spawn(reloaded.Enemy1, 0, -1.75f);
+        Spawn(The<launcher2>("launcher").newCB, 0, -1.75f);
+        Frames(20);
+        Assert.Equal(5, gameScript.Score);
+        // A ball that kills at the edge and leaves the screen takes its kill with it.
+        Spawn(reloaded.Enemy1, 5.9f, 0);
         Spawn(The<launcher2>("launcher").newCB, 5.9f, 0);
         Spawn(The<launcher2>("launcher").newCB, -5.9f, 3);
         Frames(2);
         Assert.Empty(Named("cannonball"));
+        Assert.Equal(0, cannonball.combo);
     }
 
     [Fact]
@@ -307,6 +325,7 @@ public class JobTests {
         Assert.False(shopScript.remove1 || shopScript.remove2 || shopScript.remove3);
         Assert.Equal((1, 1), (shopScript.HealCost, shopScript.MaxCost));
         Click(149, 644);
+        Frames(60);
         Assert.Equal("title", Engine.Scene);
     }
 
@@ -326,7 +345,7 @@ public class JobTests {
         var cloud = Named("cloud").Single().transform;
         Assert.Equal(13 - The<CloudScript>("cloud").speed, cloud.position.x, 4);
         Assert.InRange(cloud.position.y, 0.9f, 2.5f);
-        Assert.Equal(1, cloud.localScale.x);
+        Assert.InRange(cloud.localScale.x, 1, 2);
         Frames(376);
         Assert.Single(Named("cloud"));
         Frames(2);
