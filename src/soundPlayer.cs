@@ -40,30 +40,27 @@ public class soundPlayer : MonoBehaviour
   
   public virtual void Update()
   {
-    bool onZoom3;
-    onZoom3 = true;
-    // Comparing with onZoom3, which is always true, is the same as testing the flag itself.
-    if (enemy1Play == onZoom3) {
+    if (enemy1Play == true) {
       hit1.Play();
       enemy1Play = false;
     }
-    if (enemy2Play == onZoom3) {
+    if (enemy2Play == true) {
       hit2.Play();
       enemy2Play = false;
     }
-    if (enemy3Play == onZoom3) {
+    if (enemy3Play == true) {
       hit3.Play();
       enemy3Play = false;
     }
-    if (enemy4Play == onZoom3) {
+    if (enemy4Play == true) {
       hit4.Play();
       enemy4Play = false;
     }
-    if (maxShotPlay == onZoom3) {
+    if (maxShotPlay == true) {
       maxShot.Play();
       maxShotPlay = false;
     }
-    if (hitCastle == onZoom3) {
+    if (hitCastle == true) {
       HitCastle.Play();
       hitCastle = false;
     }
