@@ -20,8 +20,6 @@ public class launcher2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Used only to compare the shot flags with true.
-        bool threeballs = true;
         var v = Camera.main.WorldToScreenPoint(transform.position);
         // The launcher turns to face the mouse pointer every frame.
         var rot_z = Mathf.Atan2(Input.mousePosition.y - v.y, Input.mousePosition.x - v.x) * Mathf.Rad2Deg;
@@ -40,14 +38,14 @@ public class launcher2 : MonoBehaviour {
                 GameObject cb = (GameObject)Instantiate(newCB, transform.position, rot);
                 cb.GetComponent<Rigidbody2D>().AddForce(cb.transform.up * ShotPower * 10);
 
-                if (doubleShot == threeballs) {
+                if (doubleShot == true) {
                     GameObject cb2 = (GameObject)Instantiate(newCB, transform.position, rot);
                     // Extra balls use the first ball's direction at 95% and 90% force, so they
                     // land just short and spread the shot.
                     cb2.GetComponent<Rigidbody2D>().AddForce(cb.transform.up * ShotPower * 10 * 0.95f);
                 }
 
-                if (tripleShot == threeballs) {
+                if (tripleShot == true) {
                     GameObject cb3 = (GameObject)Instantiate(newCB, transform.position, rot);
                     cb3.GetComponent<Rigidbody2D>().AddForce(cb.transform.up * ShotPower * 10 * 0.9f);
                 }
