@@ -9,13 +9,13 @@ public class launcher2 : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // The prefab is moved to a fixed spot; the spawned copy is placed at the launcher anyway.
-        Vector3 force1 = newCB.transform.position;
-	    force1.x = -3.251647f;
-        newCB.transform.position = force1;
+        Vector3 positionX = newCB.transform.position;
+	    positionX.x = -3.251647f;
+        newCB.transform.position = positionX;
 
-        Vector3 force = newCB.transform.position;
-        force.y = -0.06339259f;
-        newCB.transform.position = force;
+        Vector3 positionY = newCB.transform.position;
+        positionY.y = -0.06339259f;
+        newCB.transform.position = positionY;
     }
 	
 	// Update is called once per frame
