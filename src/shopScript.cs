@@ -18,7 +18,6 @@ public class shopScript : MonoBehaviour {
 
 
     void OnGUI() {
-        bool check = true;
         GUI.Box(new Rect(240, 120, 45, 60), "\n" + gameScript.Score + ""); //Money
 
         /*if player has enough money, apply improvement*/
@@ -31,10 +30,10 @@ public class shopScript : MonoBehaviour {
                 gameScript.tripleShotButton = true;
             }
         }
-        if (remove1 == check) {
+        if (remove1 == true) {
             Destroy(DSImg);
         }
-        if (gameScript.tripleShotButton == check) {
+        if (gameScript.tripleShotButton == true) {
 			TSImg.transform.position=new Vector3(-0.176f,1.922f, TSImg.transform.position.z); //triple shot Image position
 
             if (GUI.Button(new Rect(820, 105, 105, 30), "1000") && gameScript.Score >= 1000) {
@@ -45,7 +44,7 @@ public class shopScript : MonoBehaviour {
                 gameScript.tripleShotButton = false;
             }
         }
-        if (remove2 == check) {
+        if (remove2 == true) {
             Destroy(TSImg);
         }
         if (gameScript.MegaBought == false) {
@@ -56,7 +55,7 @@ public class shopScript : MonoBehaviour {
                 gameScript.Score -= 750;
             }
         }
-        if (remove3 == check) {
+        if (remove3 == true) {
             Destroy(MegaC);
         }
         // Each purchase adds 5 max health and raises the next cost.
