@@ -46,8 +46,6 @@ public class gameScript : MonoBehaviour {
     public static bool HealthUpg;
 
     void OnGUI() {
-        bool Mega = true;
-
         GUI.Box(new Rect(655, 550, 35, 60), "\n" + Health + ""); //Health
 
         GUI.Box(new Rect(883, 550, 45, 60), "\n" + Score + ""); //Score
@@ -56,7 +54,7 @@ public class gameScript : MonoBehaviour {
 
         // The button only shows once the mega cannon is bought and its 45-second cooldown has
         // passed.
-        if (MegaCooldown <= 0 && MegaBought == Mega) { /*display button after cooldown*/
+        if (MegaCooldown <= 0 && MegaBought == true) { /*display button after cooldown*/
             if (GUI.Button(new Rect(340, 540, 120, 80), "MEGA CANNON")) { //MEGA CANNON
                 Debug.Log("MEGA CANNON");
                 Instantiate(MegaCannon);
