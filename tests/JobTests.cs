@@ -166,6 +166,9 @@ public class JobTests {
         var flyer = Spawn(game.Enemy4, -2, 0).transform;
         Frames(2);
         Assert.InRange(flyer.position.y, 1.25f, 2.5f);
+        walker.GetComponent<Enemy1>().speed = 1;
+        jumper.GetComponent<Enemy3>().speed = 1.2;
+        flyer.GetComponent<Enemy4>().speed = 1.15;
         Frames(100);
         Assert.InRange(walker.position.x, -3.1f, -1.3f);
         Assert.True(jumper.position.y < -1.7f);
